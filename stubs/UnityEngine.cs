@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the members that src/ and the example call, and the frame loop; no rendering, physics or assets.
+// Stand-in for the Unity engine: the members that src/ and the example call, and a frame loop.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,17 +19,11 @@ namespace UnityEngine
 
     public class Object
     {
-        public static GameObject Instantiate(GameObject original)
+        public static GameObject Instantiate(GameObject original, Vector3? position = null, Quaternion rotation = default)
         {
             GameObject copy = new GameObject(original.tag, original.components.Select(c => (Component) c.MemberwiseClone()).ToArray()) { transform = (Transform) original.transform.MemberwiseClone() };
+            copy.transform.position = position ?? copy.transform.position;
             SceneManager.objects.Add(copy);
-            return copy;
-        }
-
-        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
-        {
-            GameObject copy = Instantiate(original);
-            copy.transform.position = position;
             return copy;
         }
 
@@ -156,7 +150,6 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName) => objects = scenes[sceneName]().ToList();
 
-        // a frame: Start on each object new to the scene, then Update on each live one
         public static void Frame(float seconds)
         {
             Time.deltaTime = seconds * Time.timeScale;
