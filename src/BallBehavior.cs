@@ -24,7 +24,7 @@ public class BallBehavior : MonoBehaviour
         // reset ball to starting position with "r"
         if (Input.GetKeyDown("r"))
         {
-            GameObject realBall = (GameObject) Instantiate(gameObject);
+            Instantiate(gameObject);
             Destroy(gameObject);
         }
     }
@@ -34,7 +34,7 @@ public class BallBehavior : MonoBehaviour
     {
         if (collision.gameObject.tag == "cup")
         {
-            GameObject realBall = (GameObject) Instantiate(gameObject);
+            Instantiate(gameObject);
             Destroy(gameObject);
             m_cam.GetComponent<Main>().score++;
             m_cam.GetComponent<Main>().DestroyPlatforms();
