@@ -22,7 +22,7 @@ public class Main : MonoBehaviour
         Time.timeScale = 1;
         timeCount = m_maxTime;
         m_restart.onClick.AddListener(RestartGame);
-        GameObject realBall = (GameObject) Instantiate(m_ball);
+        GameObject realBall = Instantiate(m_ball);
         realBall.GetComponent<BallBehavior>().m_cam = this.gameObject;
         m_highScoreText.text = "High Score = " + PlayerPrefs.GetInt("HighScore");
         
@@ -58,7 +58,7 @@ public class Main : MonoBehaviour
                 // creates the platform at a random x, with a random tilt and size
                 float xCoordinate = Random.Range(-Camera.main.orthographicSize * Camera.main.aspect, Camera.main.orthographicSize * Camera.main.aspect);
                 float yCoordinate = (i * Camera.main.orthographicSize * 2 / (m_numPlatforms - 1)) - Camera.main.orthographicSize * 1.2f;
-                GameObject realPlatform = (GameObject) Instantiate(m_platform, new Vector3(xCoordinate, yCoordinate, 0), new Quaternion(0, 0, 0, 0));
+                GameObject realPlatform = Instantiate(m_platform, new Vector3(xCoordinate, yCoordinate, 0), new Quaternion(0, 0, 0, 0));
                 realPlatform.transform.Rotate(0, 0, Random.Range(-80, 80));
                 realPlatform.transform.localScale = new Vector3(Random.Range(0.1f, 0.3f), Random.Range(0.1f, 0.3f), 1);
             }
